@@ -70,7 +70,7 @@ public static class Program
 
     static Button MakeButton(string name) => new GameObject(name).AddComponent<Button>();
 
-    static GameObject Named(string name) =>
+    public static GameObject Named(string name) =>
         Engine.Objects.FirstOrDefault(g => g.name == name) ?? throw new ArgumentException($"unknown name {name}");
 
     static object Convert(string value, Type type) =>

@@ -19,12 +19,12 @@ public class RewardTests : SceneTests
         Assert.Equal("UTdEvent(激励-购买宝石, E:购买宝石)|UTdEvent(激励-购买宝箱, F:购买宝箱)|UTdEvent(激励-免费复活, N:免费复活)" +
             "|UTdEvent(激励-免费升级道具, O:免费升级道具)|UTdEvent(激励-免费试玩坦克, Q:免费试玩坦克)", Called);
         Assert.Equal(50, PlayerDataManager.Gems);
-        Assert.Equal("50", Named("GemsText").GetComponent<TMPro.TextMeshProUGUI>().text);
+        Assert.Equal("50", Program.Named("GemsText").GetComponent<TMPro.TextMeshProUGUI>().text);
         Assert.Equal(new[] { "获得50宝石" }, AndroidJavaObject.Toasts);
         Assert.Equal(1, PlayerDataManager.Chests);
-        Assert.False(Named("RevivePanel").activeSelf);
+        Assert.False(Program.Named("RevivePanel").activeSelf);
         Assert.Equal(1, PlayerDataManager.Boosters);
-        Assert.False(Named("BoosterPopup").activeSelf);
+        Assert.False(Program.Named("BoosterPopup").activeSelf);
         Assert.Equal(3, PlayerDataManager.TankToTry);
 
         Calls.Clear();
@@ -68,13 +68,13 @@ public class LanguageMenuPopupTests : SceneTests
 
         Program.Run("click Chinese");
         Assert.Equal("Chinese", LocalizationManager.CurrentLanguage);
-        Assert.False(Named("LanguageMenuPopup").activeSelf);
+        Assert.False(Program.Named("LanguageMenuPopup").activeSelf);
 
         Program.Run("open LanguageMenuPopup");
         Assert.Equal("English=True Chinese=False Japanese=True", Interactable());
     }
 
     static string Interactable() => string.Join(" ", System.Array.ConvertAll(
-        Named("LanguageMenuPopup").GetComponent<LanguageMenuPopup>().languageSetButtons,
+        Program.Named("LanguageMenuPopup").GetComponent<LanguageMenuPopup>().languageSetButtons,
         b => $"{b._Language}={b.GetComponent<Button>().interactable}"));
 }

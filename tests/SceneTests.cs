@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using I2.Loc;
 using UnityEngine;
 using Xunit;
@@ -37,6 +36,4 @@ public abstract class SceneTests
         Engine.RunFrame(1);
         return SDKManager.Instance;
     }
-
-    protected static GameObject Named(string name) => Engine.Objects.First(g => g.name == name);
 }
