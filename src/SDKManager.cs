@@ -67,9 +67,9 @@ public class SDKManager : MonoBehaviour
         // IsShowAd is forced off whatever the inspector says.
         if (!(PT == PackageType.AD && Application.platform == RuntimePlatform.Android))
             IsShowAd = false;
-        // Must run after IsShowAd is settled: GetChanel returns "" when ads are off, and Start and
+        // Must run after IsShowAd is settled: GetChannel returns "" when ads are off, and Start and
         // ExitGame then match no channel.
-        Channel = GetChanel();
+        Channel = GetChannel();
     }
 
     // Start is called before the first frame update
@@ -246,7 +246,7 @@ public class SDKManager : MonoBehaviour
     /// 获取渠道
     /// </summary>
     /// <returns></returns>
-    private string GetChanel()
+    private string GetChannel()
     {
         if (!IsShowAd)
             return "";
