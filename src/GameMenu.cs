@@ -21,9 +21,9 @@ public class GameMenu : MenuBase<GameMenu>
     }
 
     /// <summary>
-    /// 复活: closes the revive panel, so the round goes on.
+    /// Closes the revive panel, so the round goes on.
     /// </summary>
-    public void FH()
+    public void Revive()
     {
         revivePanel.SetActive(false);
     }

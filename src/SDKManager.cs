@@ -478,7 +478,7 @@ public class SDKManager : MonoBehaviour
             {
                 EventRecorder("激励-免费复活", "N:免费复活");
                 GameMenu.IsRevive = false;
-                FindObjectOfType<GameMenu>().FH();
+                FindObjectOfType<GameMenu>().Revive();
             }
             if (BoosterPopup.IsBuyBoosterVideoAd)
             {
